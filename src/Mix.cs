@@ -1,0 +1,97 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using DigitalRubyShared;
+
+public class Mix : MonoBehaviour
+{
+    public GameObject arrow;
+    public GameObject glueMixed;
+    public GameObject glue;
+    public GameObject shavingCream;
+    public GameObject foamSoap;
+
+    private TapGestureRecognizer swipe;
+
+    private int spoonMoveTimes = 0;
+    private bool spoonFinished = false;
+
+    [Tooltip("Set the required touches for the swipe."), Range(1, 5)]
+    public int SwipeTouchCount = 1;
+
+    [Tooltip("Whether the gesture can end immediately or must wait for the finger to lift before ending. If true, multiple swipes can be done without lifting the finger.")]
+    public bool EndImmediately = true;
+
+    public float spoonMoveSize = 0.75f;
+    public bool spoonOnRight = true;
+
+    public int spoonMoveRequired = 6;
+
+
+    void Start()
+    {
+        // One way to reduce memory allocations when a gesture repeats over and over is to create it once and keep it around for future use.
+        swipe = new TapGestureRecognizer();
+
+        swipe.StateUpdated += Swipe_Updated;
+
+        FingersScript.Instance.AddGesture(swipe);
+
+        Helpers.SetVisible(arrow, false);
+        Helpers.SetVisible(glueMixed, false);
+        Helpers.SetVisible(glue, true);
+        Helpers.SetVisible(shavingCream, true);
+        Helpers.SetVisible(foamSoap, true);
+    }
+
+    void Update()
+    {
+        swipe.MinimumNumberOfTouchesToTrack = swipe.MaximumNumberOfTouchesToTrack = SwipeTouchCount;
+    }
+
+    private void Swipe_Updated(GestureRecognizer gesture)
+    {
+        if (!spoonFinished)
+        {
+            var tapGesture = gesture as TapGestureRecognizer;
+
+            if (tapGesture.State == GestureRecognizerState.Ended && Helpers.IsObjectTapped(this.gameObject, gesture))
+            {
+                // Get the start position in world coordinates
+                Vector3 worldPos = Camera.main.ScreenToWorldPoint(new Vector3(gesture.StartFocusX, gesture.StartFocusY, 0.0f));
+                worldPos.z = 0.0f;
+
+                float direction = spoonMoveSize;
+                if (spoonOnRight)
+                {
+                    direction = spoonMoveSize * -1;
+                    spoonOnRight = false;
+                }
+                else
+                {
+                    spoonOnRight = true;
+                }
+
+                Vector3 spoonMove = new Vector3(direction, 0f, 0f);
+                transform.position = transform.position + spoonMove;
+
+                spoonMoveTimes++;
+                if (spoonMoveTimes >= spoonMoveRequired)
+                {
+                    spoonFinished = true;
+                    Helpers.SetVisible(arrow, true);
+                    Helpers.SetVisible(glueMixed, true);
+                    Helpers.SetVisible(glue, false);
+                    Helpers.SetVisible(shavingCream, false);
+                    Helpers.SetVisible(foamSoap, false);
+                }
+            }
+        }
+        else
+        {
+            if (Helpers.IsObjectTapped(arrow, gesture) && spoonFinished)
+            {
+                SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
+            }
+        }
+    }
+}

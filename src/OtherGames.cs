@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OtherGames : MonoBehaviour
+{
+    public string url = string.Empty;
+
+    void OnMouseDown()
+    {
+        Application.OpenURL(url);
+    }
+}
