@@ -8,6 +8,11 @@ public class IAPListener : MonoBehaviour, IStoreListener
 {
     private static Action<bool> transactionsRestoredCallback;
 
+    void Start()
+    {
+        UnityPurchasing.Initialize(this, ConfigurationBuilder.Instance(StandardPurchasingModule.Instance()).AddProduct("remove_ads", ProductType.NonConsumable));
+    }
+
     // Called when the purchase failed
     public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
     {
