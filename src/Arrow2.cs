@@ -18,11 +18,11 @@ public class Arrow2 : MonoBehaviour
     void Start()
     {
         tapGesture = new TapGestureRecognizer();
-        tapGesture.StateUpdated += TapGesture_StateUpdated2;
+        tapGesture.StateUpdated += TapGesture_StateUpdated;
         FingersScript.Instance.AddGesture(tapGesture);
     }
 
-    private void TapGesture_StateUpdated2(GestureRecognizer gesture)
+    private void TapGesture_StateUpdated(GestureRecognizer gesture)
     {
         if (gesture.State == GestureRecognizerState.Ended)
         {
