@@ -10,7 +10,7 @@ public class Mix : MonoBehaviour
     public GameObject shavingCream;
     public GameObject foamSoap;
 
-    private TapGestureRecognizer swipe;
+    private TapGestureRecognizer tapGesture;
 
     private int spoonMoveTimes = 0;
     private bool spoonFinished = false;
@@ -30,11 +30,11 @@ public class Mix : MonoBehaviour
     void Start()
     {
         // One way to reduce memory allocations when a gesture repeats over and over is to create it once and keep it around for future use.
-        swipe = new TapGestureRecognizer();
+        tapGesture = new TapGestureRecognizer();
 
-        swipe.StateUpdated += Swipe_Updated;
+        tapGesture.StateUpdated += TapGesture_StateUpdated;
 
-        FingersScript.Instance.AddGesture(swipe);
+        FingersScript.Instance.AddGesture(tapGesture);
 
         Helpers.SetVisible(arrow, false);
         Helpers.SetVisible(glueMixed, false);
@@ -45,16 +45,14 @@ public class Mix : MonoBehaviour
 
     void Update()
     {
-        swipe.MinimumNumberOfTouchesToTrack = swipe.MaximumNumberOfTouchesToTrack = SwipeTouchCount;
+        tapGesture.MinimumNumberOfTouchesToTrack = tapGesture.MaximumNumberOfTouchesToTrack = SwipeTouchCount;
     }
 
-    private void Swipe_Updated(GestureRecognizer gesture)
+    private void TapGesture_StateUpdated(GestureRecognizer gesture)
     {
         if (!spoonFinished)
         {
-            var tapGesture = gesture as TapGestureRecognizer;
-
-            if (tapGesture.State == GestureRecognizerState.Ended && Helpers.IsObjectTapped(this.gameObject, gesture))
+            if (gesture.State == GestureRecognizerState.Ended && Helpers.IsObjectTapped(this.gameObject, gesture))
             {
                 // Get the start position in world coordinates
                 Vector3 worldPos = Camera.main.ScreenToWorldPoint(new Vector3(gesture.StartFocusX, gesture.StartFocusY, 0.0f));
