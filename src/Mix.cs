@@ -54,10 +54,6 @@ public class Mix : MonoBehaviour
         {
             if (gesture.State == GestureRecognizerState.Ended && Helpers.IsObjectTapped(this.gameObject, gesture))
             {
-                // Get the start position in world coordinates
-                Vector3 worldPos = Camera.main.ScreenToWorldPoint(new Vector3(gesture.StartFocusX, gesture.StartFocusY, 0.0f));
-                worldPos.z = 0.0f;
-
                 float direction = spoonMoveSize;
                 if (spoonOnRight)
                 {
