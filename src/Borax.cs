@@ -13,7 +13,7 @@ public class Borax : MonoBehaviour
     private System.DateTime timePressed;
 
     public GameObject arrow;
-    private bool glueFinished;
+    private bool boraxFinished;
 
 
     void Start()
@@ -35,9 +35,9 @@ public class Borax : MonoBehaviour
                 Helpers.SetVisible(boraxStream, true);
                 Helpers.SetVisible(boraxSpoon, false);
                 timePressed = System.DateTime.Now;
-                glueFinished = true;
+                boraxFinished = true;
             }
-            else if (Helpers.IsObjectTapped(arrow, gesture) && glueFinished)
+            else if (Helpers.IsObjectTapped(arrow, gesture) && boraxFinished)
             {
                 SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
             }
@@ -46,7 +46,7 @@ public class Borax : MonoBehaviour
 
     void Update()
     {
-        if (timePressed.AddSeconds(glueShowTime) <= System.DateTime.Now && glueFinished)
+        if (timePressed.AddSeconds(glueShowTime) <= System.DateTime.Now && boraxFinished)
         {
             Helpers.SetVisible(boraxStream, false);
             Helpers.SetVisible(arrow, true);
