@@ -53,7 +53,7 @@ public class SlimeColour : MonoBehaviour
                 ClearGlitter();
 
                 Color swatchColor = swatch.GetComponent<Renderer>().material.color;
-                GetComponent<Renderer>().material.color = swatch.GetComponent<Renderer>().material.color;
+                renderer.material.color = swatchColor;
 
                 AppModel.glitterEffectColour = swatchColor;
             }
